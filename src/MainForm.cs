@@ -83,9 +83,13 @@ namespace CommentPlayer
                 }
             }
 
-            // vpos counts 1/100 s; Comment's times are milliseconds.
-            long timeIn = long.Parse(chat.Attributes["vpos"].Value) * 10L;
-            return new Comment(chat.InnerText, timeIn, size, pos, color);
+            return new Comment(chat.InnerText, TimeIn(chat), size, pos, color);
+        }
+
+        // vpos counts 1/100 s; Comment's times are milliseconds.
+        private static long TimeIn(XmlNode chat)
+        {
+            return long.Parse(chat.Attributes["vpos"].Value) * 10L;
         }
 
         internal void LoadFile(string path)
@@ -157,28 +161,23 @@ namespace CommentPlayer
         {
             long now = this.timeManager.Time_MiliSec;
             int width = this.screen.ClientSize.Width;
-            using (Graphics g = this.screen.CreateGraphics())
+            while (this.nextChat < this.chats.Count && TimeIn(this.chats[this.nextChat]) <= now)
             {
-                while (this.nextChat < this.chats.Count)
+                Comment comment = ToComment(this.chats[this.nextChat++]);
+                comment.SetFont();
+                using (Graphics g = this.screen.CreateGraphics())
                 {
-                    Comment comment = ToComment(this.chats[this.nextChat]);
-                    if (comment.cmTime1InScr > now)
-                    {
-                        break;
-                    }
-
-                    this.nextChat++;
-                    comment.SetFont();
                     comment.cmRect.Size = g.MeasureString(comment.cmText, comment.cmFont);
-                    comment.CalcSpeed(width);
-                    comment.cmRect.Y = this.lineManager.LineRsv(comment);
-                    if (comment.cmPos != CommentPosition.Naka)
-                    {
-                        comment.cmRect.X = (width - comment.cmRect.Width) / 2;
-                    }
-
-                    this.shown.Add(comment);
                 }
+
+                comment.CalcSpeed(width);
+                comment.cmRect.Y = this.lineManager.LineRsv(comment);
+                if (comment.cmPos != CommentPosition.Naka)
+                {
+                    comment.cmRect.X = (width - comment.cmRect.Width) / 2;
+                }
+
+                this.shown.Add(comment);
             }
 
             this.shown.RemoveAll(comment => now > comment.cmTime4Banish);
