@@ -76,9 +76,9 @@ namespace CommentPlayer
                     {
                         size = CommentSize.Small;
                     }
-                    else if (ColorBrushes.ContainsKey(word))
+                    else if (ColorBrushes.TryGetValue(word, out Brush named))
                     {
-                        color = ColorBrushes[word];
+                        color = named;
                     }
                 }
             }
