@@ -40,10 +40,9 @@ namespace CommentPlayer
                     XmlAttribute vpos = chatdoc[i].Attributes["vpos"];
                     if (vpos != null && long.TryParse(vpos.Value, out id))
                     {
-                        // Scaling vpos by 10000 and adding the index keeps keys unique and keeps
-                        // equal vpos in file order; this holds only while the index stays below
-                        // 10000, or Add throws on a duplicate key.
-                        id = (id * 10000L) + i;
+                        // Scaling vpos by the read count and adding the index (always below it)
+                        // keeps keys unique and keeps equal vpos in file order.
+                        id = (id * readubd) + i;
                         xlIndex.Add(id, chatdoc[i]);
                     }
                     else

@@ -41,7 +41,8 @@ namespace CommentPlayer
 
         public int LineRsv(Comment com)
         {
-            int MinFreeLines = (int)com.cmRect.Height;
+            // A comment as tall as the screen or taller takes every row, from the top.
+            int MinFreeLines = Math.Min((int)com.cmRect.Height, _dotHeight - 1);
             bool Resv = false;
             int Ypos = int.MinValue;
             int BaseY = 0;
@@ -104,7 +105,15 @@ namespace CommentPlayer
                         }
                     if (Resv == false)
                     {
-                        BaseY += (int)(com.cmRect.Height / 2);
+                        if (BaseY >= _dotHeight)
+                        {
+                            BaseY = 0;
+                        }
+                        else
+                        {
+                            BaseY += (int)(com.cmRect.Height / 2);
+                        }
+
                         for (int i = BaseY; i < RsvLine_Ue.Length; ++i)
                         {
                             RsvLine_Ue[i] = 0;

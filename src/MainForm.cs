@@ -9,7 +9,7 @@ namespace CommentPlayer
 
     internal class MainForm : Form
     {
-        // LoadComment's key (vpos * 10000 + index) stays unique only while the index stays below 10000.
+        // At most this many chats are read from one file.
         private const int MaxLoad = 10000;
 
         private static readonly Dictionary<string, Brush> ColorBrushes = new Dictionary<string, Brush>

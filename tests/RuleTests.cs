@@ -1,7 +1,9 @@
 namespace CommentPlayer.Tests
 {
+    using System;
     using System.Drawing;
     using System.Linq;
+    using System.Threading.Tasks;
     using System.Xml;
     using Xunit;
 
@@ -28,6 +30,11 @@ namespace CommentPlayer.Tests
             Assert.Equal(4, maxload);
 
             Assert.Null(CommentLoader.LoadComment(path + ".missing", ref maxload));
+
+            path = MainFormTests.TempXml(
+                "<chat vpos=\"1\">a</chat>" + string.Concat(Enumerable.Repeat("<chat vpos=\"2\">b</chat>", 9999)) + "<chat vpos=\"0\">z</chat>");
+            maxload = 20000;
+            Assert.Equal("za", string.Concat(CommentLoader.LoadComment(path, ref maxload).Take(2).Select(chat => chat.InnerText)));
         }
 
         [Fact]
@@ -75,6 +82,18 @@ namespace CommentPlayer.Tests
 
             Assert.Equal(429, lines.LineRsv(Placed(CommentPosition.Shita, 0L, 100f, 50f)));
             Assert.Equal(379, lines.LineRsv(Placed(CommentPosition.Shita, 100L, 100f, 50f)));
+
+            // Comments as tall as the screen, and a tall ue one over busy top rows, still get a row.
+            int Within(Func<int> rsv)
+            {
+                Task<int> task = Task.Run(rsv);
+                Assert.True(task.Wait(5000), "LineRsv never returned");
+                return task.Result;
+            }
+
+            Assert.Equal(0, Within(() => lines.LineRsv(Placed(CommentPosition.Ue, 4000L, 100f, 400f))));
+            Assert.Equal(0, Within(() => lines.LineRsv(Placed(CommentPosition.Naka, 4000L, 100f, 500f))));
+            Assert.Equal(0, Within(() => lines.LineRsv(Placed(CommentPosition.Shita, 100L, 100f, 500f))));
         }
 
         [Fact]
