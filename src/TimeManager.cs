@@ -14,14 +14,13 @@ namespace CommentPlayer
 
         public void SetStart(long startMilsec)
         {
-            // Moves the origin back so playback time starts at startMilsec; 0x2710 is 10000 ticks
-            // per millisecond.
-            this._tickStart = DateTime.Now.Ticks - (startMilsec * 0x2710L);
+            // Moves the origin back so playback time starts at startMilsec.
+            this._tickStart = DateTime.Now.Ticks - (startMilsec * TickPerMilsec);
         }
 
         public long Time_MiliSec {
             get {
-                return (this.Time_Ticks / 0x2710L);
+                return this.Time_Ticks / TickPerMilsec;
             }
         }
 
