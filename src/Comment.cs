@@ -2,7 +2,6 @@ namespace CommentPlayer
 {
     using System;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
 
     internal class Comment
     {

@@ -3,7 +3,6 @@ namespace CommentPlayer
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
     using System.Xml;
 

@@ -1,7 +1,5 @@
 namespace CommentPlayer
 {
-    using System.Runtime.CompilerServices;
-
     public enum
         CommentPosition : byte
     {
