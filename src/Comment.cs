@@ -47,7 +47,6 @@ namespace CommentPlayer
         }
 
         public Comment(string msg, long timeIn, CommentSize size, CommentPosition pos, Brush color) {
-            this.cmSize = CommentSize.Medium;
             this.cmResize = 1f;
             this.cmText = msg;
             this.cmTime1InScr = timeIn;
@@ -63,7 +62,7 @@ namespace CommentPlayer
                 // Scroll speed in pixels per millisecond, so the comment crosses screen width plus
                 // its own width in StayTime. Example: width 100 on a 640 screen gives 740/4000 =
                 // 0.185.
-                cmVector = ((cmRect.Width + scrWidth)) / StayTime;
+                cmVector = (cmRect.Width + scrWidth) / StayTime;
                 // Time for the trailing edge to clear the entry side; with the numbers above,
                 // 100/0.185 is about 541 ms.
                 long passed_length = Convert.ToInt64(cmRect.Width / cmVector);
