@@ -16,33 +16,33 @@ namespace CommentPlayer
                 doc.XmlResolver = null;
                 doc.Load(path);
 
-                SortedList<long, XmlNode> xlIndex;
+                SortedList<long, XmlNode> chatsByVpos;
                 // The initial capacity is capped at 3000 whatever maxload asks for.
                 if (maxload < 3000)
                 {
-                    xlIndex = new SortedList<long, XmlNode>(maxload);
+                    chatsByVpos = new SortedList<long, XmlNode>(maxload);
                 }
                 else
                 {
-                    xlIndex = new SortedList<long, XmlNode>(3000);
+                    chatsByVpos = new SortedList<long, XmlNode>(3000);
                 }
 
-                XmlNodeList chatdoc = doc.GetElementsByTagName("chat");
+                XmlNodeList chatNodes = doc.GetElementsByTagName("chat");
 
                 // Reads at most maxload nodes, then returns the full chat count through maxload.
-                int readubd = Math.Min(chatdoc.Count, maxload);
-                maxload = chatdoc.Count;
+                int readCount = Math.Min(chatNodes.Count, maxload);
+                maxload = chatNodes.Count;
 
                 long id;
-                for (int i = 0; i < readubd; i++)
+                for (int i = 0; i < readCount; i++)
                 {
-                    XmlAttribute vpos = chatdoc[i].Attributes["vpos"];
+                    XmlAttribute vpos = chatNodes[i].Attributes["vpos"];
                     if (vpos != null && long.TryParse(vpos.Value, out id))
                     {
                         // Scaling vpos by the read count and adding the index (always below it)
                         // keeps keys unique and keeps equal vpos in file order.
-                        id = (id * readubd) + i;
-                        xlIndex.Add(id, chatdoc[i]);
+                        id = (id * readCount) + i;
+                        chatsByVpos.Add(id, chatNodes[i]);
                     }
                     else
                     {
@@ -50,7 +50,7 @@ namespace CommentPlayer
                     }
                 }
 
-                return new List<XmlNode>(xlIndex.Values);
+                return new List<XmlNode>(chatsByVpos.Values);
             }
             else
             {
